@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns enemylocation each frame toward a point built from target's position.
+/// Turns enemylocation each frame toward target, level.
 /// </summary>
 public class LookAtPlayer : MonoBehaviour
 {
@@ -17,9 +17,9 @@ public class LookAtPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Copies target's position, then overwrites only its x component before aiming.
+        // Copies target's position at the enemy's own height, so it turns only about the vertical axis.
         Vector3 someVector = target.position;
-        someVector.x = enemylocation.position.y;
+        someVector.y = enemylocation.position.y;
 
         enemylocation.LookAt(someVector);
     }
