@@ -358,10 +358,12 @@ public class Settings : MonoBehaviour
         if (PlayerPrefs.GetInt("textlanguage") == 0)
         {
             UnityEngine.Localization.Settings.LocalizationSettings.SelectedLocale = UnityEngine.Localization.Settings.LocalizationSettings.AvailableLocales.Locales[0];
+            language = "eng";
         }
         if (PlayerPrefs.GetInt("textlanguage") == 1)
         {
             UnityEngine.Localization.Settings.LocalizationSettings.SelectedLocale = UnityEngine.Localization.Settings.LocalizationSettings.AvailableLocales.Locales[1];
+            language = "cze";
         }
     }
 
