@@ -103,7 +103,7 @@ public class enemyAI : MonoBehaviour
         {
             if(attacking == false && dead == false)
             {
-                ai.speed = movementSpeed;
+                if(speedCooldown <= 0) { ai.speed = movementSpeed; }
                 enemyAnim.SetTrigger("walk");
             }
         }
