@@ -37,14 +37,15 @@ namespace UnityEngine
         internal override Vector3 Center => transform.position + center;
         internal override Vector3 Size => new Vector3(2 * radius, Math.Max(height, 2 * radius), 2 * radius);
 
-        // Moves by the motion, but comes to rest on top of a solid collider it would sink into.
+        // Moves by the motion, but comes to rest on top of a solid collider it would sink into,
+        // or has sunk into by less than Unity's default skin width (0.08), as after shrinking.
         public void Move(Vector3 motion)
         {
             float bottom = Min.y;
             transform.position = transform.position + motion;
             if (motion.y >= 0) return;
             foreach (Collider c in Physics.Colliders())
-                if (c != this && !c.isTrigger && bottom >= c.Max.y - 1e-4f && Overlaps(c))
+                if (c != this && !c.isTrigger && bottom >= c.Max.y - 0.08f && Overlaps(c))
                     transform.position = transform.position + new Vector3(0, c.Max.y - Min.y, 0);
         }
     }
