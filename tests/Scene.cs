@@ -75,10 +75,13 @@ public abstract class Scene
         floor.transform.position = new Vector3(0, -0.5f, 0);
         floor.AddComponent<BoxCollider>().size = new Vector3(1000, 1, 1000);
 
-        PlayerMovement p = Make<PlayerMovement>(position + new Vector3(0, 1.81f, 0));
-        p.tag = "Player";
-        p.controller = p.gameObject.AddComponent<CharacterController>();
-        p.controller.height = 3.62f;
+        var go = new GameObject("player") { tag = "Player" };
+        go.transform.position = position + new Vector3(0, 1.81f, 0);
+        CharacterController controller = go.AddComponent<CharacterController>();
+        controller.height = 3.62f;
+        PlayerMovement p = go.AddComponent<PlayerMovement>();
+        p.controller = controller;
+        Fill(p);
         p.speed = 6;
         p.gravity = -19.62f;
         p.jumpHeight = 1;
