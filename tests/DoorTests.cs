@@ -7,16 +7,7 @@ public class DoorTests : Scene
 {
     readonly GameObject cam;
 
-    public DoorTests()
-    {
-        cam = new GameObject { tag = "MainCamera" };
-        cam.AddComponent<BoxCollider>().isTrigger = true;
-    }
-
-    static void Off(params GameObject[] g)
-    {
-        foreach (GameObject o in g) o.SetActive(false);
-    }
+    public DoorTests() { cam = MainCamera(); }
 
     static void Type(object pad, string digits)
     {

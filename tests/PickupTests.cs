@@ -7,16 +7,7 @@ public class PickupTests : Scene
 {
     readonly GameObject cam;
 
-    public PickupTests()
-    {
-        cam = new GameObject { tag = "MainCamera" };
-        cam.AddComponent<BoxCollider>().isTrigger = true;
-    }
-
-    static void Off(params GameObject[] g)
-    {
-        foreach (GameObject o in g) o.SetActive(false);
-    }
+    public PickupTests() { cam = MainCamera(); }
 
     [Fact]
     public void MailboxShowsItsCodeAndClosesWithEscape()

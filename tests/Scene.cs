@@ -99,6 +99,19 @@ public abstract class Scene
         return p;
     }
 
+    // The player's view alone: tagged "MainCamera", with a trigger box that walks into interactables.
+    public static GameObject MainCamera()
+    {
+        var cam = new GameObject("camera") { tag = "MainCamera" };
+        cam.AddComponent<BoxCollider>().isTrigger = true;
+        return cam;
+    }
+
+    public static void Off(params GameObject[] objects)
+    {
+        foreach (GameObject o in objects) o.SetActive(false);
+    }
+
     public static void Frames(float seconds) => Engine.Run(seconds);
     public static void Frame() => Engine.Frame(1f / 60);
     public static string Loaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
