@@ -68,7 +68,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
         public Transform transform => collider?.transform;
     }
 
@@ -139,7 +138,7 @@ namespace UnityEngine
                 if (enter > 0 && enter <= exit && enter < best)
                 {
                     best = enter;
-                    hitInfo = new RaycastHit { collider = c, distance = enter * direction.magnitude };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
@@ -149,7 +148,7 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+    public enum NavMeshPathStatus { PathComplete, PathInvalid }
 
     public class NavMeshPath
     {
