@@ -90,10 +90,7 @@ public class DoorTests : Scene
         Assert.True(d.open.isPlaying && PlayerMovement.pauseMovement && d.pauseBlocker.activeSelf);
         Assert.Equal("in", blackscreen.fading);
         Assert.Equal(42, PlayerPrefs.GetFloat("staminaValue"));
-        Frames(0.9f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("CH2", Loaded);
+        LoadsAfter("CH2", 1f);
     }
 
     [Fact]

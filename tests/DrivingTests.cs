@@ -121,10 +121,7 @@ public class DrivingTests : Scene
         Frames(3);
         Assert.Equal("instantIn", blackscreen.fading);
         Assert.False(d.carAmb.isPlaying);
-        Frames(4.8f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("konec", Loaded);
+        LoadsAfter("konec", 4.9f);
     }
 
     [Fact]
@@ -137,10 +134,7 @@ public class DrivingTests : Scene
         Assert.True(d.carCrash.isPlaying);
         Assert.False(d.music.isPlaying);
         Assert.Equal("instantIn", blackscreen.fading);
-        Frames(3.9f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("nehoda", Loaded);
+        LoadsAfter("nehoda", 4f);
     }
 
     [Fact]

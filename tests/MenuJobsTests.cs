@@ -45,10 +45,7 @@ public class MenuJobsTests : Scene
         m.Continue();
         Assert.Equal("instantIn", blackscreen.fading);
         Assert.Equal(0, Settings.mouseVisible);
-        Frames(2.9f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("vaclavak", Loaded);
+        LoadsAfter("vaclavak", 3f);
     }
 
     [Fact]
@@ -99,10 +96,7 @@ public class MenuJobsTests : Scene
         Assert.True(m.selectChapterBox.activeSelf);
         m.SelectChapterYes();
         Assert.Equal(0, PlayerPrefs.GetInt("playingFromStart"));
-        Frames(10.4f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("CH3P1", Loaded);
+        LoadsAfter("CH3P1", 10.5f);
     }
 
     [Fact]

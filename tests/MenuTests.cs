@@ -11,9 +11,6 @@ public class MenuTests : Scene
         m.NewGame();
         Assert.Equal("slowIn", blackscreen.fading);
         Assert.True(m.startGame.isPlaying);
-        Frames(10.4f);
-        Assert.Equal("", Loaded);
-        Frames(0.2f);
-        Assert.Equal("CH1P0", Loaded);
+        LoadsAfter("CH1P0", 10.5f);
     }
 }

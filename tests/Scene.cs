@@ -114,6 +114,15 @@ public abstract class Scene
 
     public static void Frames(float seconds) => Engine.Run(seconds);
     public static void Frame() => Engine.Frame(1f / 60);
+    // Runs frames for the given time: the scene must not load before its end, and must load at it.
+    public static void LoadsAfter(string scene, float seconds)
+    {
+        Frames(seconds - 0.1f);
+        Assert.Equal("", Loaded);
+        Frames(0.2f);
+        Assert.Equal(scene, Loaded);
+    }
+
     public static string Loaded => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
     // Presses a key or mouse button for one frame, then lets it go.
