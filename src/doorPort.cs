@@ -43,8 +43,7 @@ public class doorPort : MonoBehaviour
                 interactable = false;
                 PlayerMovement.pauseMovement = true;
                 pauseBlocker.SetActive(true);
-                // The icon count drops here because the object is disabled before any exit event
-                // can fire.
+                // The icon count drops here; the exit that follows the port then leaves it alone.
                 interactIcon.showIcon -= 1;
                 StartCoroutine(port());
             }
@@ -68,7 +67,7 @@ public class doorPort : MonoBehaviour
         
         private void OnTriggerExit(Collider other)
         {
-            if(other.CompareTag("MainCamera"))
+            if(other.CompareTag("MainCamera") && interactable)
             {
                 interactable = false;
                 interactIcon.showIcon -= 1;

@@ -25,8 +25,7 @@ public class key : MonoBehaviour
             grabbed = true;
             grab.Play();
             interactable = false;
-            // Lowered here as well as in OnTriggerExit. Moving the key away may also fire exit, so
-            // the count can drop twice. interactIcon clamps it back to 0.
+            // Lowered here; the exit that moving the key away fires then leaves the count alone.
             interactIcon.showIcon--;
             // The object stays active after being moved away.
             this.gameObject.transform.position = new Vector3(9999, 9999, 9999);
@@ -50,7 +49,7 @@ public class key : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("MainCamera"))
+        if (other.CompareTag("MainCamera") && interactable)
         {
             interactable = false;
             interactIcon.showIcon--;

@@ -75,8 +75,8 @@ public class keypad : MonoBehaviour
                     doorTrigger.SetActive(true); //otevreni dveri
                     lockTrigger.SetActive(false);
                     unlocked = true;
-                    // The trigger exit also lowers this. interactIcon clamps any negative count
-                    // back to 0.
+                    interactable = false;
+                    // Lowered here once; the trigger exit then leaves it alone.
                     interactIcon.showIcon--; //ubere se 1
                 }
             }
@@ -100,7 +100,7 @@ public class keypad : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("MainCamera"))
+        if (other.CompareTag("MainCamera") && interactable)
         {
             interactIcon.showIcon--;
             interactable = false;

@@ -76,9 +76,9 @@ public class keypad2 : MonoBehaviour
                     doorTrigger.SetActive(true); //otevreni dveri
                     lockTrigger.SetActive(false);
                     unlocked = true;
+                    interactable = false;
                     correct.Play();
-                    // The trigger exit also lowers this. interactIcon clamps any negative count
-                    // back to 0.
+                    // Lowered here once; the trigger exit then leaves it alone.
                     interactIcon.showIcon--; //ubere se 1
                 }
             }
@@ -102,7 +102,7 @@ public class keypad2 : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("MainCamera"))
+        if (other.CompareTag("MainCamera") && interactable)
         {
             interactIcon.showIcon--;
             interactable = false;

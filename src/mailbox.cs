@@ -86,10 +86,6 @@ public class mailbox : MonoBehaviour
 
                 mailboxClose.Play();
 
-                // Sets the counter to 0 instead of subtracting, which drops any count held by
-                // other interactables.
-                interactIcon.showIcon = 0;
-
                 // The delay before releasing pauseBlocker is there so this same Escape press does
                 // not also open the pause menu, assuming the pause script reads it.
                 StartCoroutine(unblockPause());

@@ -33,8 +33,9 @@ public class plankDoor : MonoBehaviour
             if (isLocked == false)
             {
                 doorTrigger.SetActive(true);
-                // Disabling this object means OnTriggerExit never runs, so the icon counter is not
+                // Disabling this object means OnTriggerExit never runs, so the icon counter is
                 // decremented here.
+                interactIcon.showIcon = interactIcon.showIcon - 1;
                 gameObject.SetActive(false);
             }
 

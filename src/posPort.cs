@@ -24,8 +24,7 @@ public class posPort : MonoBehaviour
     {
         if (interactable == true && Input.GetKeyDown(KeyCode.E) && pause.isPaused == false)
         {
-            // Moved away to stop reuse; OnTriggerExit then runs too, so the icon counter can drop
-            // twice here.
+            // Moved away to stop reuse; the OnTriggerExit that follows leaves the icon counter alone.
             gameObject.transform.position = new Vector3(9999, 9999, 9999);
             blackscreen.fading = "in";
             interactable = false;
@@ -56,7 +55,7 @@ public class posPort : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("MainCamera"))
+        if (other.CompareTag("MainCamera") && interactable)
         {
             interactable = false;
             interactIcon.showIcon = interactIcon.showIcon - 1;

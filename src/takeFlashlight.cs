@@ -56,8 +56,8 @@ public class takeFlashlight : MonoBehaviour
                     keyboardAlt.SetActive (true);
                 }
 
-                // Moved away instead of deactivated; OnTriggerExit then fires and decrements
-                // showIcon a second time.
+                // Moved away instead of deactivated; OnTriggerExit then fires but leaves showIcon
+                // alone.
                 gameObject.transform.position = new Vector3(9999, 9999, 9999);
             }
         }
@@ -80,7 +80,7 @@ public class takeFlashlight : MonoBehaviour
 
     void OnTriggerExit (Collider other)
     {
-        if (other.CompareTag("MainCamera")) {
+        if (other.CompareTag("MainCamera") && interactable) {
             interactable = false;
             interactIcon.showIcon--;
         }

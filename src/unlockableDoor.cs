@@ -94,7 +94,7 @@ public class unlockableDoor : MonoBehaviour
 
     void OnTriggerExit (Collider other)
     {
-        if (other.CompareTag("MainCamera")) {
+        if (other.CompareTag("MainCamera") && interactable) {
             interactable = false;
             interactIcon.showIcon--;
         }
@@ -119,21 +119,21 @@ public class unlockableDoor : MonoBehaviour
 
     IEnumerator unlocking()
     {
-        // Mirrors OnTriggerExit, which deactivation will suppress.
+        // Mirrors OnTriggerExit, which then leaves the count alone.
         interactIcon.showIcon--;
         interactable = false;
 
-        // Type 1 swaps to doorTrigger at once; the later clearing of sub then never runs.
+        // Type 1 swaps to doorTrigger at once, but like type 0 hides itself only once the unlock
+        // line is cleared.
         if (unlockableType == 1) {
             doorTrigger.SetActive(true);
-            gameObject.SetActive (false);
         }
 
         // Type 0 keeps the unlock line up for one scaled second before swapping.
         yield return new WaitForSeconds(1);
         sub.text = "";
 
-        if (unlockableType == 0) {
+        if (unlockableType == 0 || unlockableType == 1) {
             doorTrigger.SetActive(true);
             gameObject.SetActive (false); 
         }

@@ -52,6 +52,7 @@ public class DoorTests : Scene
         d.posZ = 2;
         d.rotY = 90;
         Off(d.pauseBlocker, d.triggerActivate);
+        cam.transform.parent = d.player.transform;
         Frame();
         Tap(E);
         Assert.Equal("in", blackscreen.fading);
@@ -65,6 +66,7 @@ public class DoorTests : Scene
         Assert.True(d.triggerActivate.activeSelf && d.close.isPlaying);
         Assert.False(PlayerMovement.pauseMovement || d.pauseBlocker.activeSelf || d.gameObject.activeSelf);
         Assert.Equal(0, doorPort.traveling);
+        Assert.Equal(0, interactIcon.showIcon);
     }
 
     [Fact]
@@ -124,11 +126,10 @@ public class DoorTests : Scene
         foreach (var u in d) u.keyIcon.SetActive(true);
         Frame();
         Assert.True(d[0].unlocked.isPlaying && d[0].doorTrigger.activeSelf && d[1].keyIcon.activeSelf);
-        Assert.False(d[0].keyIcon.activeSelf || d[0].gameObject.activeSelf || d[1].doorTrigger.activeSelf);
-        Assert.Equal("Open", d[1].sub.text);
+        Assert.False(d[0].keyIcon.activeSelf || d[1].doorTrigger.activeSelf);
+        Assert.All(d, u => Assert.Equal("Open", u.sub.text));
         Frames(1);
-        Assert.True(d[1].doorTrigger.activeSelf);
-        Assert.False(d[1].gameObject.activeSelf);
+        Assert.All(d, u => Assert.True(u.doorTrigger.activeSelf && !u.gameObject.activeSelf && u.sub.text == ""));
     }
 
     [Fact]
@@ -147,6 +148,7 @@ public class DoorTests : Scene
         Tap(E);
         Assert.True(d.doorTrigger.activeSelf);
         Assert.False(d.gameObject.activeSelf);
+        Assert.Equal(0, interactIcon.showIcon);
     }
 
     [Fact]

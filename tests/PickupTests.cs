@@ -22,7 +22,7 @@ public class PickupTests : Scene
         interactIcon.showIcon = 3;
         Tap(Escape);
         Assert.False(m.mailboxUI.activeSelf || PlayerMovement.pauseMovement);
-        Assert.Equal(0, interactIcon.showIcon);
+        Assert.Equal(3, interactIcon.showIcon);
         Assert.True(m.mailboxClose.isPlaying && m.pauseBlocker.activeSelf);
         Frames(0.5f);
         Assert.False(m.pauseBlocker.activeSelf);
@@ -167,6 +167,8 @@ public class PickupTests : Scene
             && t.showInstruction.GetBool("show") && t.itemAdded.GetBool("itemAdd")));
         Assert.True(f[0].toScene.activeSelf && f[0].keyboard.activeSelf && f[1].keyboardAlt.activeSelf);
         Assert.False(f[1].toScene.activeSelf || f[1].keyboard.activeSelf);
+        Frame();
+        Assert.Equal(0, interactIcon.showIcon);
     }
 
     [Fact]
@@ -285,6 +287,7 @@ public class PickupTests : Scene
         Assert.Equal(Quaternion.Euler(0, 180, 0), l[2].player.transform.rotation);
         Assert.Equal("out", blackscreen.fading);
         Assert.False(PlayerMovement.pauseMovement);
+        Assert.Equal(0, interactIcon.showIcon);
     }
 
     [Fact]
