@@ -107,11 +107,10 @@ public class enemyAI : MonoBehaviour
                 enemyAnim.SetTrigger("walk");
             }
         }
-        else
+        else if(dead == false)
         {
-            // Any unreachable enemy turns tension off, even one without triggerTension, so several
-            // enemies can fight over the flag.
-            fightingTension.tensionPlay = false;
+            // Only an enemy that raises tension turns it off while it can't reach the player.
+            if(triggerTension) { fightingTension.tensionPlay = false; }
             ai.speed = 0;
             if(stepVol > 0)
             {
