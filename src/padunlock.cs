@@ -28,7 +28,7 @@ public class padunlock : MonoBehaviour
         if(interactable == true)
         {
             //if player presses the interact key
-            if (Input.GetMouseButtonDown(0) && grabweapon.grabbed == true)
+            if (Input.GetMouseButtonDown(0) && grabweapon.grabbed == true && pause.isPaused == false)
             {
                 pipeAnim.SetTrigger("attack");
                 swing.Play();
