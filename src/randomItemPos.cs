@@ -31,8 +31,8 @@ public class randomItemPos : MonoBehaviour
         }
         else
         {
-            // The upper bound is exclusive, so count 5 picks 1 to 4; count 1 always gives 1.
-            rng = Random.Range(1, count);
+            // The upper bound is exclusive, so count 5 picks 1 to 5; count 1 always gives 1.
+            rng = Random.Range(1, count + 1);
         }
         if (rng == 1)
         {
@@ -91,7 +91,7 @@ public class randomItemPos : MonoBehaviour
             itemPos14.SetActive(true);
         }
         // Range's exclusive upper bound keeps rng below 15 for count 0, so this branch only runs
-        // when count is above 15.
+        // when count is 15 or more.
         if (rng == 15)
         {
             itemPos14.SetActive(true);

@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -415,8 +416,12 @@ public class TriggerTests : Scene
             GameObject Pos(int i) => (GameObject)typeof(randomItemPos).GetField("itemPos" + i).GetValue(r);
             for (int i = 1; i <= 14; i++) Pos(i).SetActive(false);
             Frame();
-            Assert.InRange(r.rng, 1, count == 0 ? 14 : count - 1);
+            Assert.InRange(r.rng, 1, count == 0 ? 14 : count);
             for (int i = 1; i <= 14; i++) Assert.Equal(i == r.rng, Pos(i).activeSelf);
         }
+        randomItemPos[] two = Enumerable.Range(0, 20).Select(i => Make<randomItemPos>()).ToArray();
+        foreach (randomItemPos r in two) r.count = 2;
+        Frame();
+        Assert.Equal(new[] { 1, 2 }, two.Select(r => r.rng).Distinct().OrderBy(n => n));
     }
 }
