@@ -33,6 +33,8 @@ public class showBlood : MonoBehaviour
             Material[] materialsArray = hoodie.materials;
             materialsArray[1] = bloodyHoodie;
             hoodie.materials = materialsArray;
+            // Swapped once: reading materials again every frame would copy them every frame.
+            enabled = false;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy) go.GetComponent<AI.NavMeshAgent>()?.Step();
 
             foreach (MonoBehaviour b in Active().ToList())
-                if (b.gameObject.activeInHierarchy) Send(b, "Update");
+                if (b.gameObject.activeInHierarchy && b.enabled) Send(b, "Update");
 
             foreach (Coroutine c in coroutines.ToList())
                 if (!c.done && frame >= c.readyFrame && now + 1e-6 >= c.resumeAt) c.Step();

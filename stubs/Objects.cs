@@ -111,6 +111,8 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
+        // A disabled behaviour gets no Update.
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour

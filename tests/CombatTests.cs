@@ -248,5 +248,8 @@ public class CombatTests : Scene
         Assert.Same(s.bloodyPipe, s.pipe1.material);
         Assert.Same(s.bloodyPipe, s.pipe2.material);
         Assert.Equal(new[] { cloth, s.bloodyHoodie }, s.hoodie.materials);
+        s.hoodie.materials = new[] { cloth, cloth };
+        Frame();
+        Assert.Same(cloth, s.hoodie.materials[1]);
     }
 }
