@@ -12,6 +12,7 @@ public class getDamageLocal : MonoBehaviour
     /// Shared across instances, so a hit from any one blocks all the others until it runs out.
     /// </summary>
     public static float damageCooldown;
+    static int cooldownFrame;
 
     public AudioSource hurt;
     public AudioSource h2;
@@ -27,9 +28,8 @@ public class getDamageLocal : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Every instance runs this Update, so with n instances the shared cooldown drains n times
-        // faster.
-        if(damageCooldown > -0.01 ) { damageCooldown -= 1 * Time.deltaTime; }
+        // Every instance runs this Update; the shared cooldown drains only once a frame.
+        if(damageCooldown > -0.01 && cooldownFrame != Time.frameCount) { damageCooldown -= 1 * Time.deltaTime; cooldownFrame = Time.frameCount; }
     }
 
     private void OnTriggerStay(Collider other)

@@ -137,6 +137,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time => (float)Engine.now;
+        public static int frameCount => (int)Engine.frame;
         public static float timeScale = 1;
     }
 

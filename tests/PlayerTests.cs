@@ -354,6 +354,8 @@ public class PlayerTests : Scene
         Frames(0.1f);
         Assert.Equal(1, health.healthCount);
         Assert.False(f.gameObject.activeSelf);
+        Frames(0.6f);
+        Assert.Equal(1, health.healthCount);
     }
 
     [Fact]
