@@ -27,14 +27,9 @@ public class MouseLook : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        if (PlayerPrefs.HasKey("SensValue"))
+        if (!PlayerPrefs.HasKey("SensValue"))
         {
-            float loadedValue = PlayerPrefs.GetFloat("SensValue");
-        }
-        else
-        {
-            float newLoadedValue = 1.5f;
-            PlayerPrefs.SetFloat("SensValue", newLoadedValue);
+            PlayerPrefs.SetFloat("SensValue", 1.5f);
         }
 
         LoadSens();

@@ -33,14 +33,9 @@ public class MouseLookCar : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        if (PlayerPrefs.HasKey("SensValue"))
+        if (!PlayerPrefs.HasKey("SensValue"))
         {
-            float loadedValue = PlayerPrefs.GetFloat("SensValue");
-        }
-        else
-        {
-            float newLoadedValue = 1.5f;
-            PlayerPrefs.SetFloat("SensValue", newLoadedValue);
+            PlayerPrefs.SetFloat("SensValue", 1.5f);
         }
 
         LoadSens();

@@ -205,12 +205,7 @@ public class Settings : MonoBehaviour
         fullscreenTog.isOn = Screen.fullScreen;
 
         //-------------- HLASITOST -------------
-        if (PlayerPrefs.HasKey("VolumeValue"))
-        {
-            // Only checks that the key exists; LoadVolume reads the value itself.
-            float loadValue = PlayerPrefs.GetFloat("VolumeValue");
-        } 
-        else 
+        if (!PlayerPrefs.HasKey("VolumeValue"))
         {
             PlayerPrefs.SetFloat("VolumeValue", 1);
         }
@@ -389,8 +384,7 @@ public class Settings : MonoBehaviour
         }
         else
         {
-            string text1 = "";
-            GUI.Label(rect, text1, style);
+            GUI.Label(rect, "", style);
         }
     }
 

@@ -26,7 +26,6 @@ public class flashlightToggle : MonoBehaviour
         {
             PlayerPrefs.SetInt("flashlightToggle", 0);
         }
-        int flashlightToggle = PlayerPrefs.GetInt("flashlightToggle");
     }
 
     // Update is called once per frame

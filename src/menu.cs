@@ -77,14 +77,9 @@ public class menu : MonoBehaviour
 
         // A first launch seeds progress with "CH1P0", which the menu treats as no progress, so
         // Continue stays greyed.
-        if (PlayerPrefs.HasKey("GameProgress"))
+        if (!PlayerPrefs.HasKey("GameProgress"))
         {
-            string savedScene = PlayerPrefs.GetString("GameProgress");
-        }
-        else
-        {
-            string newSavedScene = "CH1P0";
-            PlayerPrefs.SetString("GameProgress", newSavedScene);
+            PlayerPrefs.SetString("GameProgress", "CH1P0");
         }
 
         // Written as 0 on every menu start.

@@ -11,7 +11,7 @@ public class saveTrigger : MonoBehaviour
 
     private void Awake()
     {
-        string loadID = PlayerPrefs.GetString("saveID");
+        
     }
 
     private void Update()
