@@ -227,7 +227,7 @@ public class enemyAI : MonoBehaviour
         hitbox.SetActive(false);
         stepVol = 0;
         // The total kill count is kept in PlayerPrefs across scenes and sessions.
-        PlayerPrefs.SetInt("kills", (PlayerPrefs.GetInt("kills")) + 1);
+        PlayerPrefs.SetInt("kills", PlayerPrefs.GetInt("kills") + 1);
     } 
 
     private void OnTriggerStay(Collider other)

@@ -59,7 +59,7 @@ public class fallDamage : MonoBehaviour
     {
         // Each hit resets the heal timer to 10 seconds, so health refills only after 10 seconds
         // with no damage.
-        health.healTime = health.healTime = 10; //zivota mu dam do 10 sekund
+        health.healTime = 10; //zivota mu dam do 10 sekund
         screenShake.SetTrigger("shake"); //odtresni kameru
         health.healthCount -= damage; //ubli mu zivota
         // Switching the object off keeps the trigger from firing again.

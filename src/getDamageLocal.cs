@@ -65,7 +65,7 @@ public class getDamageLocal : MonoBehaviour
     void DealDamage()
     {
         // Each hit resets the heal timer to 10 seconds.
-        health.healTime = health.healTime = 10; //zivota mu dam do 10 sekund
+        health.healTime = 10; //zivota mu dam do 10 sekund
         screenShake.SetTrigger("shake"); //odtresni kameru
         health.healthCount -= damage; //ubli mu zivota
 
