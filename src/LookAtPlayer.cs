@@ -18,9 +18,9 @@ public class LookAtPlayer : MonoBehaviour
     void Update()
     {
         // Copies target's position at the enemy's own height, so it turns only about the vertical axis.
-        Vector3 someVector = target.position;
-        someVector.y = enemylocation.position.y;
+        Vector3 targetPosition = target.position;
+        targetPosition.y = enemylocation.position.y;
 
-        enemylocation.LookAt(someVector);
+        enemylocation.LookAt(targetPosition);
     }
 }

@@ -63,16 +63,16 @@ public class pipe : MonoBehaviour
         {
             Debug.Log(hit.transform.name);
 
-            woodenPlank Plank = hit.transform.GetComponent<woodenPlank>();
-            if (Plank != null)
+            woodenPlank plank = hit.transform.GetComponent<woodenPlank>();
+            if (plank != null)
             {
-                Plank.Cut();
+                plank.Cut();
             }
 
-            enemyAI enemyAI = hit.transform.GetComponent<enemyAI>();
-            if (enemyAI != null)
+            enemyAI enemy = hit.transform.GetComponent<enemyAI>();
+            if (enemy != null)
             {
-                enemyAI.Attack(damage);
+                enemy.Attack(damage);
             }
 
         }
